@@ -22,6 +22,10 @@ public class ChessManager : MonoBehaviour {
         isWhiteTurn = false;
 	}
 
+	void Start() {
+		SpawAllChess();
+	}
+
 	void Update() {
 
         // Ignores input unless 3D play is active. Against the computer it also ignores input while
@@ -143,6 +147,8 @@ public class ChessManager : MonoBehaviour {
         listActiveChess.Clear();
         for (int i = 0; i < listUnActiveChess.Count; i++) Destroy(listUnActiveChess[i].gameObject);
         listUnActiveChess.Clear();
+        // The destroyed pieces' queued moves never finish, so their tickets are let go.
+        Chessman.dem1 = Chessman.dem;
         // The turn is always reset to false; Refresh does not restore it.
         isWhiteTurn = false;
     }

@@ -26,6 +26,7 @@ namespace GoogleMobileAds.Sample
             this.rewardBasedVideo = RewardBasedVideoAd.Instance;
 
             this.RequestBanner();
+            this.RequestInterstitial();
         }
 
         public void RequestBanner()
