@@ -65,7 +65,7 @@ namespace UnityEngine {
         public Transform transform;
         public bool activeSelf = true;
 
-        public GameObject(string name = "GameObject") {
+        public GameObject(string name) {
             this.name = name;
             transform = new Transform();
             transform.gameObject = this;

@@ -82,6 +82,8 @@ public class GameTests {
 
     [Fact]
     public void UndoTakesBackBothHalfMoves() {
+        // The undo button shows the interstitial one time in two.
+        GameManager.Instance.random(1);
         Play("e2", "e4");
         ChessManager.Instance.Undo();
         Scene.Settle();
