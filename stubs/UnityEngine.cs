@@ -113,10 +113,8 @@ namespace UnityEngine {
     public class Transform : Component {
         public Vector3 position;
         public Quaternion rotation = Quaternion.identity;
-        public Transform parent;
-
+        // Positions are world positions here, so the parent changes nothing.
         public void SetParent(Transform parent) {
-            this.parent = parent;
         }
 
         public void LookAt(Vector3 worldPosition) {
