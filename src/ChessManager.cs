@@ -106,10 +106,10 @@ public class ChessManager : MonoBehaviour {
 						}
             	if(vscom){
             		LuxChess2D.instance.UpdateBoard();
+            		}
 					// Nhapthanh reads the king at chessMans[x1, y1], so it must run before that
 					// square is cleared.
 					Nhapthanh(x1,y1,x,y);
-            		}
             	chessMans[x1, y1] = null;
                 SeletedChessman.putChessman(x, y,0.01f);
                 
@@ -135,9 +135,6 @@ public class ChessManager : MonoBehaviour {
     }
 
     private void EraseAllChessMan() {
-		// Drops up to the last two history lines. Refresh runs this on every rebuild.
-		if(textHistory.text.LastIndexOf('\n')>=0){textHistory.text=textHistory.text.Remove(textHistory.text.LastIndexOf('\n'));
-			if(textHistory.text.LastIndexOf('\n')>=0)textHistory.text=textHistory.text.Remove(textHistory.text.LastIndexOf('\n'));}
         for (int i = 0; i < 8; i ++) {
             for (int j = 0; j < 8; j ++) {
                 if (chessMans[i, j]) Destroy(chessMans[i, j].gameObject);
@@ -214,6 +211,9 @@ public class ChessManager : MonoBehaviour {
         LuxChess2D.instance.Undo();
 		count-=2;
 		if(count<=0){count=1;}
+		// Drops up to the last two history lines, those of the two half-moves taken back.
+		if(textHistory.text.LastIndexOf('\n')>=0){textHistory.text=textHistory.text.Remove(textHistory.text.LastIndexOf('\n'));
+			if(textHistory.text.LastIndexOf('\n')>=0)textHistory.text=textHistory.text.Remove(textHistory.text.LastIndexOf('\n'));}
 		Refresh();
     }
 	public void SaveHistory(int x,int y,int x1,int y1){

@@ -35,6 +35,7 @@ public class HighlightBoard : MonoBehaviour {
 		foreach (GameObject obj in posPossible) {
 			Destroy(obj);
 		}
+		posPossible.Clear();
 	}
     /// <summary>
     /// Blinks the marker on the rejected square through six toggles 0.5 s apart, on and off three

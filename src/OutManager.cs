@@ -30,7 +30,7 @@ public class OutManager : MonoBehaviour {
 				// (int) truncates the slot coordinates toward zero.
 				c.putChessman ((int)curwhite.x, (int)curwhite.z, 0.01f);
 			}else{
-				c.SetPosition((int)curwhite.x, (int)curwhite.y, false, true);
+				c.SetPosition((int)curwhite.x, (int)curwhite.z, false, true);
 			}
 
 			// White slots step +z. Past posblack's z, the column shifts +x and z restarts at
@@ -48,7 +48,7 @@ public class OutManager : MonoBehaviour {
 			if (!raw) {
 				c.putChessman ((int)curblack.x, (int)curblack.z, 0.01f);
 			}else{
-				c.SetPosition((int)curblack.x, (int)curblack.y, false, true);
+				c.SetPosition((int)curblack.x, (int)curblack.z, false, true);
 			}
 			// Black mirrors white: it steps -z and shifts -x once below poswhite's z.
 			curblack = curblack - Vector3.forward;

@@ -75,6 +75,10 @@ namespace GoogleMobileAds.Api {
 
         public void Show() {
         }
+
+        // There is no native ad to free.
+        public void Destroy() {
+        }
     }
 
     public class RewardBasedVideoAd {

@@ -59,11 +59,25 @@ public class GameTests {
         Assert.Contains("6 p . . . . . . .", board);
         Assert.Contains("n", board.Split('\n')[9]);
         Assert.Contains("P", board.Split('\n')[9]);
+
+        // Put out without its move, a piece still stands in its colour's next slot.
+        ChessManager chess = ChessManager.Instance;
+        Chessman rook = chess.chessMans[0, 0], other = chess.chessMans[7, 7];
+        chess.GetComponent<OutManager>().putout(rook, true);
+        chess.GetComponent<OutManager>().putout(other, true);
+        Assert.Equal(chess.listUnActiveChess[1].transform.position - Vector3.forward, rook.transform.position);
+        Assert.Equal(chess.listUnActiveChess[0].transform.position + Vector3.forward, other.transform.position);
     }
 
     [Fact]
     public void CastlingMovesTheRookToo() {
         string board = Play("g1", "f3", "e2", "e3", "f1", "e2", "e1", "g1");
+        Assert.Contains("1 R N B Q . R K .", board);
+
+        // Two players at one board.
+        Scene.Build();
+        ChessManager.Instance.vscom = false;
+        board = Play("g1", "f3", "b8", "c6", "e2", "e3", "c6", "b8", "f1", "e2", "b8", "c6", "e1", "g1");
         Assert.Contains("1 R N B Q . R K .", board);
     }
 

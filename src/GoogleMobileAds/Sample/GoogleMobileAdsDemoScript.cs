@@ -58,6 +58,12 @@ namespace GoogleMobileAds.Sample
         string adUnitId = "unexpected_platform";
 #endif
 
+            // Clean up the interstitial before creating a new one.
+            if (this.interstitial != null)
+            {
+                this.interstitial.Destroy();
+            }
+
             // Initialize an InterstitialAd.
             this.interstitial = new InterstitialAd(adUnitId);
             // Register for ad events.
