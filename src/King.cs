@@ -8,7 +8,7 @@ public class King : Chessman
     {
         Chessman p;
 
-        bool[,] abt = new bool[8, 8];
+        bool[,] mapMove = new bool[8, 8];
 
         // Scan the eight neighbours; a square counts if it is empty or held by the other colour.
         for (int i = -1; i < 2; i++) { 
@@ -20,7 +20,7 @@ public class King : Chessman
                 if (x < 0 || x > 7 || y < 0 || y > 7) continue;
                 p = ChessManager.Instance.chessMans[CurrentX + i, CurrentY + j];
                 if (p == null || p.isWhite != isWhite)
-                    abt[CurrentX + i, CurrentY + j] = true;
+                    mapMove[CurrentX + i, CurrentY + j] = true;
             }
         }
 
@@ -36,7 +36,7 @@ public class King : Chessman
                 if (p != null) f = false;
             }
             if (f && ChessManager.Instance.chessMans[0, CurrentY] != null && !ChessManager.Instance.chessMans[0, CurrentY].ismove)
-                abt[2, CurrentY] = true;
+                mapMove[2, CurrentY] = true;
 
             // Reset so the right side is judged apart from the left.
             f = true;
@@ -46,13 +46,13 @@ public class King : Chessman
                 if (p != null) f = false;
             }
             if (f && ChessManager.Instance.chessMans[7, CurrentY] != null && !ChessManager.Instance.chessMans[7, CurrentY].ismove)
-                abt[6, CurrentY] = true;
+                mapMove[6, CurrentY] = true;
             
 
         }
 
         
-        return abt;
+        return mapMove;
 
     }
     #endregion

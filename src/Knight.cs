@@ -11,7 +11,7 @@ public class Knight : Chessman {
     #region 棋子的行棋规则
     public override bool[,] BoardIsMove()
     {
-        bool[,] abt = new bool[8, 8];
+        bool[,] mapMove = new bool[8, 8];
         for (int i = 0; i < 8; i++)
         {
             int x, y;
@@ -22,11 +22,11 @@ public class Knight : Chessman {
             {
                 Chessman pz = ChessManager.Instance.chessMans[x, y];
                 if (pz == null || pz.isWhite != isWhite)
-                    abt[x, y] = true;
+                    mapMove[x, y] = true;
             }
         }
 
-        return abt;
+        return mapMove;
     }
 }
 #endregion

@@ -5,7 +5,7 @@ public class Pawn : Chessman {
     #region 棋子的行棋规则
     public override bool[,] BoardIsMove()
     {
-        bool[,] abt = new bool[8, 8];
+        bool[,] mapMove = new bool[8, 8];
 
         Chessman ca;
         // Black moves toward y 7 and white toward y 0.
@@ -22,13 +22,13 @@ public class Pawn : Chessman {
             // the target square empty.
             ca = ChessManager.Instance.chessMans[CurrentX, CurrentY + (2 * direction)];
             if (ca == null && ChessManager.Instance.chessMans[CurrentX, CurrentY + direction] == null)
-                abt[CurrentX, CurrentY + (2 * direction)] = true;
+                mapMove[CurrentX, CurrentY + (2 * direction)] = true;
         }
         if(direction == -1 && CurrentY == 6) 
         {
             ca = ChessManager.Instance.chessMans[CurrentX, CurrentY + (2 * direction)];
             if (ca == null && ChessManager.Instance.chessMans[CurrentX, CurrentY + direction] == null)
-                abt[CurrentX, CurrentY + (2 * direction)] = true;
+                mapMove[CurrentX, CurrentY + (2 * direction)] = true;
         }
 
         // Guards the array index when a pawn stands on its last row; then no move is offered.
@@ -39,14 +39,14 @@ public class Pawn : Chessman {
             ca = ChessManager.Instance.chessMans[CurrentX, CurrentY + direction];
             // Straight ahead only into an empty square; the diagonals below only capture.
             if (ca == null)
-                abt[CurrentX, CurrentY + direction] = true;
+                mapMove[CurrentX, CurrentY + direction] = true;
 
             //最右边不用检查
             if (CurrentX != 7)
             {
                 ca = ChessManager.Instance.chessMans[CurrentX + 1, CurrentY + direction];
                 if (ca != null && ca.isWhite != isWhite)
-                    abt[CurrentX + 1, CurrentY + direction] = true;
+                    mapMove[CurrentX + 1, CurrentY + direction] = true;
             }
 
             //最左边不用检查
@@ -54,14 +54,14 @@ public class Pawn : Chessman {
             {
                 ca = ChessManager.Instance.chessMans[CurrentX - 1, CurrentY + direction];
                 if (ca != null && ca.isWhite != isWhite)
-                    abt[CurrentX - 1, CurrentY + direction] = true;
+                    mapMove[CurrentX - 1, CurrentY + direction] = true;
             }
 
 
 
         }
 
-        return abt;
+        return mapMove;
 
     }
 }

@@ -12,7 +12,7 @@ public class Queen : Chessman
     {
         // Four diagonal rays, then four straight ones. Each ray stops at the first piece and keeps
         // that square only if the piece is the other colour.
-        bool[,] abt = new bool[8,8];
+        bool[,] mapMove = new bool[8,8];
 
 
         //I
@@ -29,11 +29,11 @@ public class Queen : Chessman
 
             c =ChessManager.Instance.chessMans [x, y];
             if (c == null)
-                abt [x, y] = true;
+                mapMove [x, y] = true;
             else
                 {
                 if (c.isWhite != isWhite)
-                        abt [x, y] = true;
+                        mapMove [x, y] = true;
                 break;
                 }
             
@@ -51,11 +51,11 @@ public class Queen : Chessman
 
             c =ChessManager.Instance.chessMans [x, y];
             if (c == null)
-                abt [x, y] = true;
+                mapMove [x, y] = true;
             else
             {
                 if (c.isWhite != isWhite)
-                    abt [x, y] = true;
+                    mapMove [x, y] = true;
                 break;
             }
           }
@@ -72,11 +72,11 @@ public class Queen : Chessman
 
             c =ChessManager.Instance.chessMans [x, y];
             if (c == null)
-                abt [x, y] = true;
+                mapMove [x, y] = true;
             else
             {
                 if (c.isWhite != isWhite)
-                    abt [x, y] = true;
+                    mapMove [x, y] = true;
                 break;
             }
         }
@@ -92,11 +92,11 @@ public class Queen : Chessman
 
             c =ChessManager.Instance.chessMans [x, y];
             if (c == null)
-                abt [x, y] = true;
+                mapMove [x, y] = true;
             else
             {
                 if (c.isWhite != isWhite)
-                    abt [x, y] = true;
+                    mapMove [x, y] = true;
                 break;
             }
         }
@@ -113,11 +113,11 @@ public class Queen : Chessman
         {
             c =ChessManager.Instance.chessMans [x, CurrentY];
             if (c == null)
-                abt [x, CurrentY] = true;
+                mapMove [x, CurrentY] = true;
             else
             {
                 if (c.isWhite != isWhite)
-                    abt [x, CurrentY] = true;
+                    mapMove [x, CurrentY] = true;
                     break;
             }
         }
@@ -126,11 +126,11 @@ public class Queen : Chessman
         {
             c =ChessManager.Instance.chessMans [x, CurrentY];
             if (c == null)
-                abt [x, CurrentY] = true;
+                mapMove [x, CurrentY] = true;
             else
             {
                 if (c.isWhite != isWhite)
-                    abt [x, CurrentY] = true;
+                    mapMove [x, CurrentY] = true;
                     break;
             }
         }
@@ -139,11 +139,11 @@ public class Queen : Chessman
         {
             c =ChessManager.Instance.chessMans [CurrentX, y];
             if (c == null)
-                abt [CurrentX,y] = true;
+                mapMove [CurrentX,y] = true;
             else
             {
                 if (c.isWhite != isWhite)
-                    abt [CurrentX , y] = true;
+                    mapMove [CurrentX , y] = true;
                     break;
             }
         }
@@ -153,11 +153,11 @@ public class Queen : Chessman
         {
             c =ChessManager.Instance.chessMans [CurrentX, y];
             if (c == null)
-                abt [CurrentX,y] = true;
+                mapMove [CurrentX,y] = true;
             else
             {
                 if (c.isWhite != isWhite)
-                    abt [CurrentX,y] = true;
+                    mapMove [CurrentX,y] = true;
                 break;
             }
         }
@@ -165,7 +165,7 @@ public class Queen : Chessman
 
 
 
-        return abt;
+        return mapMove;
         }
     #endregion
 

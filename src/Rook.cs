@@ -5,7 +5,7 @@ public class Rook : Chessman {
     #region 棋子的行棋规则
     public override bool[,] BoardIsMove()
     {
-        bool[,] abt = new bool[8, 8];
+        bool[,] mapMove = new bool[8, 8];
 
         int x = CurrentX - 1;
         // Prepared for the downward ray; the two horizontal loops only change x.
@@ -17,10 +17,10 @@ public class Rook : Chessman {
         {
             pz = ChessManager.Instance.chessMans[x, CurrentY];
             if (pz == null)
-                abt[x, CurrentY] = true;
+                mapMove[x, CurrentY] = true;
             else {
                 if (pz.isWhite != isWhite)
-                    abt[x, CurrentY] = true;
+                    mapMove[x, CurrentY] = true;
                 break;
             }
         }
@@ -29,11 +29,11 @@ public class Rook : Chessman {
         {
             pz = ChessManager.Instance.chessMans[x, CurrentY];
             if (pz == null)
-                abt[x, CurrentY] = true;
+                mapMove[x, CurrentY] = true;
             else
             {
                 if (pz.isWhite != isWhite)
-                    abt[x, CurrentY] = true;
+                    mapMove[x, CurrentY] = true;
                 break;
             }
         }
@@ -41,11 +41,11 @@ public class Rook : Chessman {
         {
             pz = ChessManager.Instance.chessMans[CurrentX, y];
             if (pz == null)
-                abt[CurrentX, y] = true;
+                mapMove[CurrentX, y] = true;
             else
             {
                 if (pz.isWhite != isWhite)
-                    abt[CurrentX, y] = true;
+                    mapMove[CurrentX, y] = true;
                 break;
             }
         }
@@ -54,18 +54,18 @@ public class Rook : Chessman {
         {
             pz = ChessManager.Instance.chessMans[CurrentX, y];
             if (pz == null)
-                abt[CurrentX, y] = true;
+                mapMove[CurrentX, y] = true;
             else
             {
                 if (pz.isWhite != isWhite)
-                    abt[CurrentX, y] = true;
+                    mapMove[CurrentX, y] = true;
                 break;
             }
         }
         
 
 
-        return abt;
+        return mapMove;
     }
     #endregion
 }
