@@ -156,8 +156,7 @@ public class ChessManager : MonoBehaviour {
             for (int j = 0; j < 8; j ++) {
                 // Engine codes 1 to 12 map to prefab indices, and any other code leaves the square
                 // empty. j counts rows from the top, hence 7 - j.
-                int pos = LuxChess2D.instance.GetPieceAt(i + j*8);
-                switch (pos) {
+                switch (LuxChess2D.instance.GetPieceAt(i + j*8)) {
                     case 9:
                         SpawChess(i, 7 - j, 9);
                         break;
@@ -233,9 +232,8 @@ public class ChessManager : MonoBehaviour {
         	// Square (x,y) covers x to x+1 and y to y+1 on the plane, so truncating the hit point
         	// gives its indices.
         	ChoosePos((int)rayCast.point.x, (int) rayCast.point.z);
-            Vector3 point = rayCast.point;
             if (SeletedChessman != null) {
-                SeletedChessman.SetPositionAnimation(point + Vector3.up);
+                SeletedChessman.SetPositionAnimation(rayCast.point + Vector3.up);
             }
         }
         

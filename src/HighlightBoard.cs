@@ -25,7 +25,7 @@ public class HighlightBoard : MonoBehaviour {
                 if (map[i, j])
                 {
                     // Markers use the same +0.5 centre offset as piece positions.
-                    GameObject obj = Instantiate(planePossible, new Vector3(i + 0.5f, 0f, j + 0.5f), Quaternion.identity) as GameObject;
+                    GameObject obj = Instantiate(planePossible, new Vector3(i + 0.5f, 0f, j + 0.5f), Quaternion.identity);
                     posPossible.Add(obj);
                 }
             }
@@ -42,13 +42,13 @@ public class HighlightBoard : MonoBehaviour {
     /// times over about 3 s, then hides it.
     /// </summary>
     public IEnumerator ErrorHightlight(int x, int y) {
-        bool iZ = false;
+        bool visible = false;
         planeUnpossible.transform.position = new Vector3(x + 0.5f, 0f, y + 0.5f);
         int time = 0;
         while (time < 6) {
             time++;
-            iZ = !iZ;
-            planeUnpossible.SetActive(iZ);
+            visible = !visible;
+            planeUnpossible.SetActive(visible);
             yield return new WaitForSeconds(0.5f);
         }
         planeUnpossible.SetActive(false);
